@@ -1,0 +1,34 @@
+namespace PABCSystem
+{
+    public interface IOSystem
+    {
+        /// <summary>
+        /// peek returns an int, not a char, so it can signal a value outside the char range, such
+        /// as end of input.
+        /// </summary>
+        int peek();
+        char read_symbol();
+
+        /// <summary>
+        /// Each overload reads one value into the referenced variable.
+        /// </summary>
+        void read(ref int x);
+        void read(ref double x);
+        void read(ref char x);
+        void read(ref string x);
+        void read(ref byte x);
+        void read(ref sbyte x);
+        void read(ref short x);
+        void read(ref ushort x);
+        void read(ref uint x);
+        void read(ref long x);
+        void read(ref ulong x);
+        void read(ref float x);
+        void read(ref bool x);
+        void readln();
+
+        void write(object obj);
+        unsafe void write(void* p);
+        void writeln();
+    }
+}
