@@ -197,6 +197,44 @@ namespace lab9_v30 {
             }
             global::PABCSystem.PABCSystem.TextFileInit(ref lab9_v30.TextFile);
         }
+        
+        public static void Main() {
+            lab9_v30.InitializeRuntime();
+            lab9_v30.InitializeTextFile();
+            lab9_v30.ProcessFile();
+        }
+        
+        public sealed partial class MatrixRows {
+            
+            public const int UpperIndex = nmax;
+            
+            public MatrixRow[] NullBasedArray;
+            
+            public MatrixRows() {
+                // Every row is present from the start.
+                this.NullBasedArray = new MatrixRow[UpperIndex];
+                for (int index = 0; index < UpperIndex; index++) {
+                    this.NullBasedArray[index] = new MatrixRow();
+                }
+            }
+            
+            /// <summary>
+            /// This is a 1-based view over NullBasedArray, as in MatrixRow.
+            /// </summary>
+            [System.Runtime.CompilerServices.IndexerName("index")]
+            internal MatrixRow this[int index] {
+                get {
+                    return this.NullBasedArray[index-1];
+                }
+            }
+        }
+    }
+    
+    public sealed partial class MatrixRow {
+        
+        public const int UpperIndex = lab9_v30.nmax;
+        
+        public double[] NullBasedArray;
     }
     
     public sealed partial class MatrixRow: IEnumerable<double> {
