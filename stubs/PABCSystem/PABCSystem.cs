@@ -70,6 +70,16 @@ namespace PABCSystem
             f.writer = null;
         }
 
+        public static bool Eof(Text f)
+        {
+            return f.reader.Peek() < 0;
+        }
+
+        public static void Erase(Text f)
+        {
+            File.Delete(f.name);
+        }
+
         // Skips white space and returns the next run of non-space characters; only white space
         // left is a read past the end.
         static string ReadToken(Text f)
@@ -116,6 +126,11 @@ namespace PABCSystem
         public static void Writeln(params object[] values)
         {
             Console.WriteLine(Join(values));
+        }
+
+        public static string Format(string format, params object[] args)
+        {
+            return string.Format(CultureInfo.InvariantCulture, format, args);
         }
 
         public static string FormatValue(double x, int width, int decimals)
