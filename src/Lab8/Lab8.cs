@@ -19,6 +19,8 @@ namespace Lab8
         public static string inputFileName;
         public static string outputFileName;
         public static bool isInitialized;
+        public static TestFileArray testFileArray;
+        public static SortAlgorithmArray sortAlgArray;
 
         public static void RunSortBenchmarks()
         {
@@ -129,6 +131,13 @@ namespace Lab8
             algorithms[0] = "directMerge";
             algorithms[1] = "naturalMerge";
         }
+
+        public static void Main()
+        {
+            EnsureConsoleSetup();
+            InitializeFileLists();
+            RunSortBenchmarks();
+        }
     }
 
     public class MarkerAttribute : Attribute
@@ -188,6 +197,12 @@ namespace Lab8
         }
     }
 
+    public sealed partial class TestFileArray
+    {
+        public const int UpperIndex = 12;
+        public string[] NullBasedArray;
+    }
+
     public sealed partial class SortAlgorithmArray : IEnumerable, IEnumerable<string>
     {
         public SortAlgorithmArray()
@@ -235,5 +250,10 @@ namespace Lab8
                 if (left.NullBasedArray[i] != right.NullBasedArray[i]) return true;
             return false;
         }
+    }
+
+    public sealed partial class SortAlgorithmArray
+    {
+        public string[] NullBasedArray;
     }
 }
