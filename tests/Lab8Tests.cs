@@ -48,9 +48,12 @@ namespace Tests
         }
 
         [Fact]
-        public void ReportsAMissingTestFile()
+        public void ReportsAMissingTestFileAndKeepsTheTimesLoggedBeforeIt()
         {
-            Assert.Equal(Lab8.Lab8.FILE_EXCEPTION + "\n", ProgramRunner.Run("Lab8", NewRunFolder()));
+            string folder = NewRunFolder();
+            File.WriteAllText(Path.Combine(folder, "FilesToSort", "ForwardIntegers1000.txt"), "2\n1");
+            Assert.Equal(Lab8.Lab8.FILE_EXCEPTION + "\n", ProgramRunner.Run("Lab8", folder));
+            Assert.Matches("^directMerge ForwardIntegers1000\\.txt\n\\d\\d\\.\\d\\d\\d\n\n$", File.ReadAllText(Path.Combine(folder, "sort.log")));
         }
     }
 }

@@ -65,9 +65,6 @@ namespace Lab8
                     // A row of hashes closes the block of twelve results for each algorithm.
                     PABCSystem.PABCSystem.Writeln(logfile, (object)"####################################################");
                 }
-                // The log is closed only on the normal path. If any handler below runs, the file
-                // is left open and the remaining runs are skipped.
-                PABCSystem.PABCSystem.CloseFile(logfile);
             }
             catch (IndexOutOfRangeException)
             {
@@ -82,6 +79,12 @@ namespace Lab8
                 // FileNotFoundException derives from IOException, so this handler must stay after
                 // the one above it, or the file-not-found message would never be shown.
                 PABCSystem.PABCSystem.Writeln((object)IO_EXCEPTION);
+            }
+            finally
+            {
+                // The log is closed on every path. If a handler above runs, the remaining runs are
+                // skipped, but the results logged so far are kept.
+                PABCSystem.PABCSystem.CloseFile(logfile);
             }
         }
 
