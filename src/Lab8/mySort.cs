@@ -81,22 +81,29 @@ namespace mySort
             PABCSystem.PABCSystem.Rewrite(second);
             int number = 0, previous = 0, taken = 0, firstCount = 0, secondCount = 0;
             bool toFirst = true;
-            while (!PABCSystem.PABCSystem.Eof(source))
+            try
             {
-                PABCSystem.PABCSystem.Read(source, ref number);
-                if (taken > 0 && RunEnds(taken, previous, number, runLength))
+                while (!PABCSystem.PABCSystem.Eof(source))
                 {
-                    toFirst = !toFirst;
-                    taken = 0;
+                    PABCSystem.PABCSystem.Read(source, ref number);
+                    if (taken > 0 && RunEnds(taken, previous, number, runLength))
+                    {
+                        toFirst = !toFirst;
+                        taken = 0;
+                    }
+                    if (toFirst) Put(first, number, ref firstCount);
+                    else Put(second, number, ref secondCount);
+                    previous = number;
+                    taken = taken + 1;
                 }
-                if (toFirst) Put(first, number, ref firstCount);
-                else Put(second, number, ref secondCount);
-                previous = number;
-                taken = taken + 1;
             }
-            PABCSystem.PABCSystem.CloseFile(source);
-            PABCSystem.PABCSystem.CloseFile(first);
-            PABCSystem.PABCSystem.CloseFile(second);
+            finally
+            {
+                // A read past the end leaves no file open.
+                PABCSystem.PABCSystem.CloseFile(source);
+                PABCSystem.PABCSystem.CloseFile(first);
+                PABCSystem.PABCSystem.CloseFile(second);
+            }
             return secondCount > 0;
         }
 
