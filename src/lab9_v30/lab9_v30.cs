@@ -18,7 +18,7 @@ namespace lab9_v30 {
         
         public static int ColumnIndex;
         
-        public static double swapper;
+        public static double lastElement;
         
         public static global::PABCSystem.Text TextFile;
         
@@ -122,7 +122,7 @@ namespace lab9_v30 {
                             // The last element is captured before the inner loop. The loop stops
                             // at column ColumnCount-1, so this element is never overwritten. For
                             // example, the row 3 -1 0 5 becomes 5 -1 0 5.
-                            lab9_v30.swapper = lab9_v30.matrix[lab9_v30.RowIndex].NullBasedArray[lab9_v30.ColumnCount - 1];
+                            lab9_v30.lastElement = lab9_v30.matrix[lab9_v30.RowIndex].NullBasedArray[lab9_v30.ColumnCount - 1];
                             replaceColumnLimit = lab9_v30.ColumnCount - 1;
                             lab9_v30.ColumnIndex = 1;
                             if (!(lab9_v30.ColumnIndex > replaceColumnLimit)) {
@@ -130,7 +130,7 @@ namespace lab9_v30 {
                                     // The test is strictly greater than zero, so zeros and
                                     // negative values stay as they are.
                                     if (lab9_v30.matrix[lab9_v30.RowIndex].NullBasedArray[lab9_v30.ColumnIndex - 1] > 0) {
-                                        lab9_v30.matrix[lab9_v30.RowIndex].NullBasedArray[lab9_v30.ColumnIndex - 1] = lab9_v30.swapper;
+                                        lab9_v30.matrix[lab9_v30.RowIndex].NullBasedArray[lab9_v30.ColumnIndex - 1] = lab9_v30.lastElement;
                                     }
                                     if (!(lab9_v30.ColumnIndex < replaceColumnLimit)) {
                                         break;
