@@ -31,7 +31,7 @@ namespace lab9_v30 {
             // Two arguments are required. ParamStr(1) is the input path and ParamStr(2) is the
             // output path.
             if (global::PABCSystem.PABCSystem.ParamCount() < 2) {
-                global::PABCSystem.PABCSystem.Writeln(((object)"Недостаточно параметров!"));
+                global::PABCSystem.PABCSystem.Writeln("Недостаточно параметров!");
             }
             else {
                 if (!global::PABCSystem.PABCSystem.FileExists(global::PABCSystem.PABCSystem.ParamStr(1))) {
@@ -85,7 +85,7 @@ namespace lab9_v30 {
                     // is closed first because TextFile is reused for the output.
                     global::PABCSystem.PABCSystem.AssignFile(lab9_v30.TextFile, global::PABCSystem.PABCSystem.ParamStr(2));
                     global::PABCSystem.PABCSystem.Rewrite(lab9_v30.TextFile);
-                    global::PABCSystem.PABCSystem.Writeln(lab9_v30.TextFile, ((object)"Array A (before):"));
+                    global::PABCSystem.PABCSystem.Writeln(lab9_v30.TextFile, "Array A (before):");
                     int beforeRowLimit = lab9_v30.RowCount;
                     lab9_v30.RowIndex = 1;
                     int beforeColumnLimit;
@@ -104,7 +104,7 @@ namespace lab9_v30 {
                                     lab9_v30.ColumnIndex = lab9_v30.ColumnIndex + 1;
                                 }
                             }
-                            global::PABCSystem.PABCSystem.Writeln(lab9_v30.TextFile, ((object)global::PABCSystem.PABCSystem.FormatValue(lab9_v30.matrix[lab9_v30.RowIndex].NullBasedArray[lab9_v30.ColumnCount - 1], 6, 2)));
+                            global::PABCSystem.PABCSystem.Writeln(lab9_v30.TextFile, global::PABCSystem.PABCSystem.FormatValue(lab9_v30.matrix[lab9_v30.RowIndex].NullBasedArray[lab9_v30.ColumnCount - 1], 6, 2));
                             if (!(lab9_v30.RowIndex < beforeRowLimit)) {
                                 break;
                             }
@@ -144,7 +144,7 @@ namespace lab9_v30 {
                             lab9_v30.RowIndex = lab9_v30.RowIndex + 1;
                         }
                     }
-                    global::PABCSystem.PABCSystem.Writeln(lab9_v30.TextFile, ((object)"Array A (after):"));
+                    global::PABCSystem.PABCSystem.Writeln(lab9_v30.TextFile, "Array A (after):");
                     int afterRowLimit = lab9_v30.RowCount;
                     lab9_v30.RowIndex = 1;
                     int afterColumnLimit;
@@ -161,7 +161,7 @@ namespace lab9_v30 {
                                     lab9_v30.ColumnIndex = lab9_v30.ColumnIndex + 1;
                                 }
                             }
-                            global::PABCSystem.PABCSystem.Writeln(lab9_v30.TextFile, ((object)global::PABCSystem.PABCSystem.FormatValue(lab9_v30.matrix[lab9_v30.RowIndex].NullBasedArray[lab9_v30.ColumnCount - 1], 6, 2)));
+                            global::PABCSystem.PABCSystem.Writeln(lab9_v30.TextFile, global::PABCSystem.PABCSystem.FormatValue(lab9_v30.matrix[lab9_v30.RowIndex].NullBasedArray[lab9_v30.ColumnCount - 1], 6, 2));
                             if (!(lab9_v30.RowIndex < afterRowLimit)) {
                                 break;
                             }
