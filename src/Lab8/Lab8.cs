@@ -59,26 +59,26 @@ namespace Lab8
                         PABCSystem.PABCSystem.Writeln(logfile, sortAlgArray.NullBasedArray[i - 1], ' ', testFileArray.NullBasedArray[k - 1]);
                         // Only the Seconds and Milliseconds components are printed, so a run of 1
                         // min 3.045 s logs as "03.045". Whole minutes are dropped.
-                        PABCSystem.PABCSystem.Writeln(logfile, (object)PABCSystem.PABCSystem.Format("{0:d2}.{1:d3}", Elapsed.Seconds, Elapsed.Milliseconds));
+                        PABCSystem.PABCSystem.Writeln(logfile, PABCSystem.PABCSystem.Format("{0:d2}.{1:d3}", Elapsed.Seconds, Elapsed.Milliseconds));
                         PABCSystem.PABCSystem.Writeln(logfile);
                     }
                     // A row of hashes closes the block of twelve results for each algorithm.
-                    PABCSystem.PABCSystem.Writeln(logfile, (object)"####################################################");
+                    PABCSystem.PABCSystem.Writeln(logfile, "####################################################");
                 }
             }
             catch (IndexOutOfRangeException)
             {
-                PABCSystem.PABCSystem.Writeln((object)INDEX_EXCEPTION);
+                PABCSystem.PABCSystem.Writeln(INDEX_EXCEPTION);
             }
             catch (System.IO.FileNotFoundException)
             {
-                PABCSystem.PABCSystem.Writeln((object)FILE_EXCEPTION);
+                PABCSystem.PABCSystem.Writeln(FILE_EXCEPTION);
             }
             catch (System.IO.IOException)
             {
                 // FileNotFoundException derives from IOException, so this handler must stay after
                 // the one above it, or the file-not-found message would never be shown.
-                PABCSystem.PABCSystem.Writeln((object)IO_EXCEPTION);
+                PABCSystem.PABCSystem.Writeln(IO_EXCEPTION);
             }
             finally
             {
@@ -99,8 +99,8 @@ namespace Lab8
             // later calls skip setup.
             isInitialized = true;
             PABCSystem.PABCSystem.IsConsoleApplication = true;
-            PABCSystem.PABCSystem.__CONFIG__.Add("locale", (object)"ru");
-            PABCSystem.PABCSystem.__CONFIG__.Add("full_locale", (object)"ru-RU");
+            PABCSystem.PABCSystem.__CONFIG__.Add("locale", "ru");
+            PABCSystem.PABCSystem.__CONFIG__.Add("full_locale", "ru-RU");
             PABCSystem_implementation______.PABCSystem_implementation______.__InitModule__();
             PABCExtensions_implementation______.PABCExtensions_implementation______.__InitModule__();
         }
@@ -176,7 +176,7 @@ namespace Lab8
 
         IEnumerator IEnumerable.GetEnumerator()
         {
-            return ((IEnumerable)NullBasedArray).GetEnumerator();
+            return NullBasedArray.GetEnumerator();
         }
 
         public IEnumerator<string> GetEnumerator()
@@ -232,7 +232,7 @@ namespace Lab8
 
         IEnumerator IEnumerable.GetEnumerator()
         {
-            return ((IEnumerable)NullBasedArray).GetEnumerator();
+            return NullBasedArray.GetEnumerator();
         }
 
         public IEnumerator<string> GetEnumerator()
