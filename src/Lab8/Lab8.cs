@@ -33,7 +33,7 @@ namespace Lab8
                 // algorithm before the other.
                 for (int i = 1; i <= 2; i++)
                 {
-                    for (int k = 1; k <= 12; k++)
+                    for (int k = 1; k <= TestFileArray.UpperIndex; k++)
                     {
                         // Both arrays are filled through NullBasedArray, so the one-based loop
                         // counters are shifted down by one here. InitializeFileLists must have run
